@@ -52,6 +52,13 @@ public class MusicManage : MonoBehaviour
 		audio.mute = volumeReturn > 0;
 	}
 
+	// The settings' music toggle calls this with its state.
+	public void SaveMute(bool mute)
+	{
+		PlayerPrefs.SetInt ("MuteMusic", mute ? 1 : 0);
+		SetMute ();
+	}
+
 	public void SetVolumeMod(int mod)
 	{
 		// Mode 0 selects the pause volume; any other value restores the level volume.

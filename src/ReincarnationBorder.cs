@@ -35,7 +35,6 @@ public class ReincarnationBorder : MonoBehaviour, IPointerDownHandler {
 		AudioController.instance.PlaySingle(soundReincarnation);
 		p.Play();
 		
-		riseButton.IncreaseTimes(-1);
 		GameController.instance.ArtefactManager(1, 1, 1, 1);
 
 		// Hiding the image stops further taps until ReincarnationButton enables it again.

@@ -1,6 +1,20 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+[System.Serializable]
+public class SpawnSettings
+{
+	public string name;
+	public GameObject[] props;
+	public int maxPropsOnPooler;
+	public Transform[] pointsForSpawn;
+	public float spawnMin;
+	public float spawnMax;
+	public bool initialize;
+	[HideInInspector] public float spawnTimer;
+	[HideInInspector] public Transform propsHolder;
+	[HideInInspector] public List<GameObject> pooler;
+}
 
 public class SpawnController : MonoBehaviour {
 	public static SpawnController instance;
@@ -59,7 +73,7 @@ public class SpawnController : MonoBehaviour {
 		}
 	}
 	void Spawn(int i) {
-		int index = Random.Range(0, spawn[i].maxPropsOnPooler / spawn[i].props.Length);
+		int index = Random.Range(0, spawn[i].pooler.Count);
 		// If the picked object is still active, nothing spawns this round, but the timer is still
 		// reset below.
 		if(!spawn[i].pooler[index].activeInHierarchy) {
