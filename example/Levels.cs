@@ -315,7 +315,7 @@ public static class Levels
 		GameController game = GameController.instance;
 		PlayerManage hero = PlayerManage.instance;
 		Rigidbody2D body = hero.GetBody ();
-		Say ("Game", "hero wears " + Find<SpriteRenderer> ("HeroPart1").sprite.name + ", bonus shown " + Find<Transform> ("BankerBonus").gameObject.activeSelf + ", music volume " + MusicManage.instance.audio.volume);
+		Say ("Game", "hero wears " + Find<SpriteRenderer> ("HeroPart1").sprite.name + ", bonus shown " + (GameObject.Find ("BankerBonus") != null) + ", music volume " + MusicManage.instance.audio.volume);
 		game.SetPlayMod (1);
 		Engine.Run (1);
 		Say ("Start", "speed " + body.velocity.x + ", grounded " + hero.grounded + ", camera x " + Camera.main.transform.position.x.ToString ("0.#"));
