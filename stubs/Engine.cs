@@ -284,8 +284,8 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 			{
 				Each (b => b.enabled && started.Contains (b), b => Call (b, "FixedUpdate"));
-				foreach (GameObject o in objects.Where (o => o.activeInHierarchy && o.rigidbody2D != null))
-					o.rigidbody2D.position += o.rigidbody2D.velocity * Time.deltaTime;
+				foreach (Rigidbody2D body in objects.Where (o => o.activeInHierarchy).Select (o => o.rigidbody2D).Where (b => b != null))
+					body.position += body.velocity * Time.deltaTime;
 			}
 			Each (b => b.enabled && started.Contains (b), b => Call (b, "Update"));
 			foreach (Routine r in routines.ToArray ())
