@@ -398,14 +398,14 @@ public static class Levels
 	// Without gravity in the stand-in, the start sets the hero back on the ground.
 	public static void Land (PlayerManage hero)
 	{
-		hero.SetRigibodyPosition (hero.GetTransform ().position.x, 0);
+		hero.SetRigidbodyPosition (hero.GetTransform ().position.x, 0);
 		hero.SetBodyVelocity (hero.GetBody ().velocity.x, 0);
 		Engine.Run (0.04f);
 	}
 
 	public static void Fall (PlayerManage hero)
 	{
-		hero.SetRigibodyPosition (hero.GetTransform ().position.x, -20);
+		hero.SetRigidbodyPosition (hero.GetTransform ().position.x, -20);
 		Engine.Run (0.04f);
 	}
 

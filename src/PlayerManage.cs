@@ -135,7 +135,7 @@ public class PlayerManage : MonoBehaviour
 		return myBody;
 	}
 
-	public void SetRigibodyPosition (float x, float y)
+	public void SetRigidbodyPosition (float x, float y)
 	{
 		myBody.position = new Vector2 (x, y);
 	}

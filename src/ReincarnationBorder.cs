@@ -26,7 +26,7 @@ public class ReincarnationBorder : MonoBehaviour, IPointerDownHandler {
 		
 		GameController.instance.SetPlayMod(1);
 
-		PlayerManage.instance.SetRigibodyPosition(enddirection.x, enddirection.y);
+		PlayerManage.instance.SetRigidbodyPosition(enddirection.x, enddirection.y);
 		PlayerManage.instance.SetBodyVelocity(0, 0);
 
 		Vector2 newPos = new Vector2(enddirection.x + 1.5f, enddirection.y-5);

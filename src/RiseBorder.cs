@@ -23,7 +23,7 @@ public class RiseBorder : MonoBehaviour, IPointerDownHandler
 
 		GameController.instance.SetPlayMod(1);
 
-		PlayerManage.instance.SetRigibodyPosition(touchPos.x, touchPos.y);
+		PlayerManage.instance.SetRigidbodyPosition(touchPos.x, touchPos.y);
 		PlayerManage.instance.SetBodyVelocity(0, 0);
 
 		// The platform goes 1.5 units right of the touch and 5 below it, so the hero drops onto

@@ -86,7 +86,7 @@ public class GameTests : LevelTest
 		Engine.Run (0.02f);
 		Assert.Equal (10, body.velocity.x);
 		// In the air a higher speed stays.
-		hero.SetRigibodyPosition (hero.GetTransform ().position.x, 3);
+		hero.SetRigidbodyPosition (hero.GetTransform ().position.x, 3);
 		Engine.Run (0.02f);
 		hero.SetBodyVelocity (15, 0);
 		Engine.Run (0.02f);
@@ -141,7 +141,7 @@ public class GameTests : LevelTest
 	public void TheCameraFollowsTheHeroOnX ()
 	{
 		Start (true, 2);
-		hero.SetRigibodyPosition (hero.GetTransform ().position.x, 3);
+		hero.SetRigidbodyPosition (hero.GetTransform ().position.x, 3);
 		Engine.Run (0.02f);
 		Vector3 cam = Camera.main.transform.position;
 		Assert.True (cam.x > 10);
@@ -356,7 +356,7 @@ public class GameTests : LevelTest
 		Assert.False (game.pausePanel.activeSelf);
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (0.6f, music.volume);
-		hero.SetRigibodyPosition (0, -9);
+		hero.SetRigidbodyPosition (0, -9);
 		Engine.Run (0.04f);
 		Assert.False (game.GetHeroDead ());
 		Fall (hero);
