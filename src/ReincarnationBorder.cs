@@ -22,14 +22,14 @@ public class ReincarnationBorder : MonoBehaviour, IPointerDownHandler {
 	/// spawned 1.5 to the right and 5 below that point.
 	/// </summary>
 	public void OnPointerDown (PointerEventData data) {
-		Vector3 enddirection = Camera.main.ScreenToWorldPoint(data.position); 
+		Vector3 touchPos = Camera.main.ScreenToWorldPoint(data.position); 
 		
 		GameController.instance.SetPlayMod(1);
 
-		PlayerManage.instance.SetRigidbodyPosition(enddirection.x, enddirection.y);
+		PlayerManage.instance.SetRigidbodyPosition(touchPos.x, touchPos.y);
 		PlayerManage.instance.SetBodyVelocity(0, 0);
 
-		Vector2 newPos = new Vector2(enddirection.x + 1.5f, enddirection.y-5);
+		Vector2 newPos = new Vector2(touchPos.x + 1.5f, touchPos.y-5);
 		respP.Spawn(newPos);
 
 		AudioController.instance.PlaySingle(soundReincarnation);
