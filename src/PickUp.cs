@@ -85,10 +85,10 @@ public class PickUp : MonoBehaviour
 	}
 
 	// ONE FUNCTION FOR ALL EMERALDS
-	private void Emerald(int score, int increasEmerald)
+	private void Emerald(int score, int increaseEmerald)
 	{
 		GameController.instance.UpdateScore(score);
-		GameController.instance.IncreaseEmeralds(increasEmerald);
+		GameController.instance.IncreaseEmeralds(increaseEmerald);
 		AudioController.instance.RandomSFX(soundsBonuses);
 	}
 
