@@ -17,7 +17,7 @@ public class ResolutionScript : MonoBehaviour
 	private void Start () 
 	{
 		// Aspect ratio, e.g. 1920 by 1080 gives about 1.78.
-		sizeFactor = (float)Screen.width / (float)Screen.height;
+		sizeFactor = (float)Screen.width / Screen.height;
 
 		if(isScaled)
 		{
