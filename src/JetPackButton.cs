@@ -63,10 +63,10 @@ public class JetPackButton : MonoBehaviour, IPointerDownHandler, IPointerExitHan
 			if(fuel > 0 && !GameController.instance.GetGamePaused()) {
 				fuel -= Time.deltaTime * minusFuel;
 				// Scaling by deltaTime keeps the thrust per second the same at any frame rate.
-				playerBody.AddForce((Vector2.up)*jetForce*Time.deltaTime);
+				playerBody.AddForce(Vector2.up*jetForce*Time.deltaTime);
 				// Only the upward speed is capped. Horizontal speed is kept as it is.
 				if(playerBody.velocity.y > maxJetSpeed)
-					playerBody.velocity = new Vector2(playerBody.velocity.x, (maxJetSpeed));
+					playerBody.velocity = new Vector2(playerBody.velocity.x, maxJetSpeed);
 				if(audio.pitch < 1.5f)
 					audio.pitch += Time.deltaTime*0.5f;
 				image.sprite = sprites[1];
