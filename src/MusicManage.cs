@@ -48,8 +48,7 @@ public class MusicManage : MonoBehaviour
 
 	public void SetMute()
 	{
-		int volumeReturn = PlayerPrefs.GetInt ("MuteMusic");
-		audio.mute = volumeReturn > 0;
+		audio.mute = PlayerPrefs.GetInt ("MuteMusic") > 0;
 	}
 
 	// The settings' music toggle calls this with its state.
